@@ -1,0 +1,9 @@
+namespace SpiderInterface
+{
+    public interface IHTTPTamper
+    {
+        void BeforeRequest(RequestEntry request);
+
+        void AfterResponse(ResponseEntry response);
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace SpiderInterface
+{
+    public interface IResultProcesser
+    {
+        void Process(ResponseEntry response, Dictionary<string, string> result);
+    }
+}
