@@ -56,7 +56,7 @@ namespace SpiderInterface.Example
             request.Url = args.Length > 0 ? args[0] : "http://example.com/list";
             request.Parser = delegate(ResponseEntry r)
             {
-                int start = r.RawText.IndexOf("<title>") + 7;
+                int start = r.RawText.IndexOf("<title>") + "<title>".Length;
                 r["Title"] = r.RawText.Substring(start, r.RawText.IndexOf("</title>") - start);
             };
             plugin.BeforeRequest(request);
